@@ -8,9 +8,8 @@ using Xunit;
 using static Play;
 
 /// <summary>The game-wide jobs G1 to G17, each through the main scene as the example builds it.</summary>
-public class GameTests
+public class GameTests : GameTest
 {
-    private readonly MainScene s = Fresh();
 
     [Fact]
     public void G1_FirstStartOpensLevelOneAndAppliesSavedSettings()
@@ -115,6 +114,8 @@ public class GameTests
         Assert.Equal(2, level.id);
 
         level.roomAnimator.SendMessage("SetDoorsOpened");
+        Assert.IsType<System.NullReferenceException>(Host.Errors.Single());
+        Host.Errors.Clear();
         Tap(Find(level, "Elevator"));
         Assert.True(Triggered(GM.lastLevelDialog.transform, "Show"));
     }

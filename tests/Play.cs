@@ -68,11 +68,12 @@ public static class Play
 
     public static void Pick(Entity item)
     {
+        Host.Step();
         Host.Tap(item.gameObject);
         Host.Run(1f);
     }
 
-    public static Cell CellOf(Entity item) { return S.inventory.cells.FirstOrDefault(c => c.GetEntity() == item); }
+    public static Cell CellOf(Entity item) { return S.inventory.cells.FirstOrDefault(c => !c.isEmpty() && c.GetEntity() == item); }
 
     public static void Select(Entity item)
     {
@@ -96,4 +97,41 @@ public static class Play
     }
 
     public static bool Played(AudioClip clip) { return Host.Played.Contains(clip); }
+}
+
+/// <summary>Builds a level's objects as its prefab would join them.</summary>
+public static class Build
+{
+    /// <summary>A level prefab with a next level (CompleteLevel reads it) and, if given, its help.</summary>
+    public static LevelController Level(int id, System.Type help = null)
+    {
+        return MainScene.NewLevel(id, MainScene.NewLevel(id + 1, null, null).gameObject, help);
+    }
+
+    public static T Add<T>(Component parent, string name) where T : Component
+    {
+        return MainScene.LevelObj(name, parent.gameObject, typeof(T)).GetComponent<T>();
+    }
+
+    public static GameObject Add(Component parent, string name) { return MainScene.LevelObj(name, parent.gameObject); }
+
+    public static T Help<T>(LevelController level) where T : HelpBehaviour { return MainScene.HelpOf<T>(level); }
+
+    /// <summary>The loaded level's copy of a part of its prefab.</summary>
+    public static T In<T>(LevelController level, T part) where T : Component
+    {
+        System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+        for (Transform t = part.transform; t.parent != null; t = t.parent) names.Insert(0, t.name);
+        return names.Count == 0 ? level.GetComponent<T>() : Play.Find<T>(level, string.Join("/", names));
+    }
+
+    public static bool Completed(int id) { return PlayerPrefs.GetInt(string.Format("LEVEL{0:D3}_STATE", id)) == LevelButton.STATE_COMPLETED; }
+}
+
+/// <summary>Each test starts from the menu with nothing saved, and fails if the engine logged an exception.</summary>
+public abstract class GameTest : System.IDisposable
+{
+    protected readonly MainScene s = Play.Fresh();
+
+    public void Dispose() { Assert.Empty(Host.Errors); }
 }

@@ -4,9 +4,8 @@ using Xunit;
 using static Play;
 
 /// <summary>The rules that the game-wide jobs rest on.</summary>
-public class RuleTests
+public class RuleTests : GameTest
 {
-    private readonly MainScene s = Fresh();
 
     [Fact]
     public void CompleteLevelNeverLowersACompletedNextLevel()
