@@ -310,9 +310,9 @@ public class Levels01Tests : GameTest
 
         Tap(Find(level, "Keyboard"));
         Assert.True(Triggered(s.keyboard.transform, "Show"));
-        foreach (char c in "2581") Tap(s.keyboard.transform.Find("Key" + c).gameObject);
+        Type("2581");
         Assert.False(Opened(level));
-        foreach (char c in "2580") Tap(s.keyboard.transform.Find("Key" + c).gameObject);
+        Type("2580");
         Assert.True(Opened(level) && Triggered(s.keyboard.transform, "Hide"));
     }
 

@@ -66,6 +66,13 @@ public static class Play
 
     public static void Tap(GameObject target) { Host.Tap(target); }
 
+    public static void Type(string code)
+    {
+        foreach (char c in code) Host.Tap(S.keyboard.transform.Find("Key" + c).gameObject);
+    }
+
+    public static void Frames(int count) { for (int i = 0; i < count; i++) Host.Step(); }
+
     public static void Pick(Entity item)
     {
         Host.Step();

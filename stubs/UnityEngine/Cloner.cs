@@ -45,6 +45,7 @@ namespace UnityEngine
                 {
                     Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
                     cc.gameObject = go;
+                    if (c is Behaviour b) ((Behaviour)cc).enabled = b.enabled;
                     go.components.Add(cc);
                     map[c] = cc;
                 }
