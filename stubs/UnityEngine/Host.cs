@@ -201,8 +201,8 @@ namespace UnityEngine
         public static void Up(GameObject target) { Pointer<IPointerUpHandler>(target, WorldToScreen(target), Vector2.zero, (h, e) => h.OnPointerUp(e)); }
 
         /// <summary>Presses the target at from (screen pixels), drags to to in the given number of steps
-        /// (one frame each) and releases it.</summary>
-        public static void Drag(GameObject target, Vector2 from, Vector2 to, int steps = 10)
+        /// (one frame each, after which during runs, if given) and releases it.</summary>
+        public static void Drag(GameObject target, Vector2 from, Vector2 to, int steps = 10, Action<int> during = null)
         {
             Pointer<IPointerDownHandler>(target, from, Vector2.zero, (h, e) => h.OnPointerDown(e));
             Pointer<IBeginDragHandler>(target, from, Vector2.zero, (h, e) => h.OnBeginDrag(e));
@@ -213,6 +213,7 @@ namespace UnityEngine
                 Pointer<IDragHandler>(target, p, p - last, (h, e) => h.OnDrag(e));
                 last = p;
                 Step();
+                if (during != null) during(i);
             }
             Pointer<IEndDragHandler>(target, to, Vector2.zero, (h, e) => h.OnEndDrag(e));
             Pointer<IPointerUpHandler>(target, to, Vector2.zero, (h, e) => h.OnPointerUp(e));
