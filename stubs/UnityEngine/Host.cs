@@ -204,19 +204,25 @@ namespace UnityEngine
         /// (one frame each, after which during runs, if given) and releases it.</summary>
         public static void Drag(GameObject target, Vector2 from, Vector2 to, int steps = 10, Action<int> during = null)
         {
-            Pointer<IPointerDownHandler>(target, from, Vector2.zero, (h, e) => h.OnPointerDown(e));
-            Pointer<IBeginDragHandler>(target, from, Vector2.zero, (h, e) => h.OnBeginDrag(e));
-            Vector2 last = from;
-            for (int i = 1; i <= steps; i++)
+            Drag(target, Enumerable.Range(0, steps + 1).Select(i => Vector2.Lerp(from, to, (float)i / steps)).ToArray(), during);
+        }
+
+        /// <summary>Presses the target at the path's first point, drags through the others and releases it.</summary>
+        public static void Drag(GameObject target, Vector2[] path, Action<int> during = null)
+        {
+            // Once pressed, the EventSystem keeps sending the drag and the release to the same object.
+            if (!Reachable(target)) return;
+            Pointer<IPointerDownHandler>(target, path[0], Vector2.zero, (h, e) => h.OnPointerDown(e), false);
+            Pointer<IBeginDragHandler>(target, path[0], Vector2.zero, (h, e) => h.OnBeginDrag(e), false);
+            for (int i = 1; i < path.Length; i++)
             {
-                Vector2 p = Vector2.Lerp(from, to, (float)i / steps);
-                Pointer<IDragHandler>(target, p, p - last, (h, e) => h.OnDrag(e));
-                last = p;
+                Pointer<IDragHandler>(target, path[i], path[i] - path[i - 1], (h, e) => h.OnDrag(e), false);
                 Step();
                 if (during != null) during(i);
             }
-            Pointer<IEndDragHandler>(target, to, Vector2.zero, (h, e) => h.OnEndDrag(e));
-            Pointer<IPointerUpHandler>(target, to, Vector2.zero, (h, e) => h.OnPointerUp(e));
+            Vector2 end = path[path.Length - 1];
+            Pointer<IEndDragHandler>(target, end, Vector2.zero, (h, e) => h.OnEndDrag(e), false);
+            Pointer<IPointerUpHandler>(target, end, Vector2.zero, (h, e) => h.OnPointerUp(e), false);
         }
 
         /// <summary>Drags by an offset in world units from the target's own place on screen.</summary>
@@ -241,9 +247,9 @@ namespace UnityEngine
             return raycaster == null || (raycaster.eventMask.value & (1 << target.layer)) != 0;
         }
 
-        private static void Pointer<T>(GameObject target, Vector2 screen, Vector2 delta, Action<T, PointerEventData> send)
+        private static void Pointer<T>(GameObject target, Vector2 screen, Vector2 delta, Action<T, PointerEventData> send, bool check = true)
         {
-            if (!Reachable(target)) return;
+            if (check && !Reachable(target)) return;
             PointerEventData data = new PointerEventData { position = screen, delta = delta, pressPosition = screen };
             for (Transform t = target.transform; t != null; t = t.parent)
             {
