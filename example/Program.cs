@@ -15,7 +15,6 @@ public static class Program
     {
         PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "escape-room-example.prefs");
         if (File.Exists(PlayerPrefs.FilePath)) File.Delete(PlayerPrefs.FilePath);
-        Host.Echo = false;
         scene = MainScene.Build();
         GameManager gm = scene.gameManager;
 
@@ -81,7 +80,6 @@ public static class Program
             Show(b.name, (b.label.gameObject.activeSelf ? b.label.text : "---") +
                 (b.bigLock.activeSelf ? ", big lock" : "") + (b.smallLock.activeSelf ? ", small lock" : "") +
                 " (state " + b.state + ")");
-        foreach (Exception e in Host.Errors) Show("engine log", e.GetType().Name + " in " + e.TargetSite.DeclaringType + "." + e.TargetSite.Name);
     }
 
     private static void Say(string step) { Console.WriteLine(); Console.WriteLine("== " + step); }

@@ -125,6 +125,9 @@ namespace UnityEngine
         public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
         public static void LogWarning(object message) { Write("Warning: " + message); }
         public static void LogError(object message) { Write("Error: " + message); }
-        public static void LogException(Exception e) { Write("Exception: " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
+        public static void LogException(Exception e)
+        {
+            Write("Exception: " + e.GetType().Name + ": " + e.Message + (e.TargetSite == null ? "" : " (in " + e.TargetSite.DeclaringType + "." + e.TargetSite.Name + ")"));
+        }
     }
 }
