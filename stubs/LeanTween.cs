@@ -10,8 +10,7 @@ using UnityEngine.UI;
 
 public enum LeanTweenType
 {
-    notUsed, linear, easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic,
-    easeInExpo, easeOutExpo, easeInOutExpo, easeInOutCirc, easeOutElastic, easeShake
+    linear, easeInOutQuad, easeInCubic, easeInExpo, easeOutExpo, easeInOutExpo, easeInOutCirc, easeOutElastic, easeShake
 }
 
 public class LTDescr
@@ -115,7 +114,7 @@ public static class LeanTween
 
     private static IEnumerable<GameObject> Descendants(GameObject root)
     {
-        foreach (Transform child in root.transform)
+        foreach (Transform child in root.transform.children)
         {
             yield return child.gameObject;
             foreach (GameObject g in Descendants(child.gameObject)) yield return g;
@@ -152,12 +151,8 @@ public static class LeanTween
         const float p = Mathf.PI;
         switch (type)
         {
-            case LeanTweenType.easeInQuad: return t * t;
-            case LeanTweenType.easeOutQuad: return t * (2f - t);
             case LeanTweenType.easeInOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
             case LeanTweenType.easeInCubic: return t * t * t;
-            case LeanTweenType.easeOutCubic: return 1f - (1f - t) * (1f - t) * (1f - t);
-            case LeanTweenType.easeInOutCubic: return t < 0.5f ? 4f * t * t * t : 1f - 4f * (1f - t) * (1f - t) * (1f - t);
             case LeanTweenType.easeInExpo: return t <= 0f ? 0f : Mathf.Pow(2f, 10f * (t - 1f));
             case LeanTweenType.easeOutExpo: return t >= 1f ? 1f : 1f - Mathf.Pow(2f, -10f * t);
             case LeanTweenType.easeInOutExpo:

@@ -28,7 +28,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 4f;
-        public bool orthographic = true;
         private Matrix4x4? projection;
 
         public static Camera main
@@ -44,11 +43,9 @@ namespace UnityEngine
             }
         }
 
-        public float aspect { get { return (float)Screen.width / Screen.height; } }
-
         public Matrix4x4 projectionMatrix
         {
-            get { return projection ?? new Matrix4x4 { m00 = 1f / (orthographicSize * aspect), m11 = 1f / orthographicSize, m22 = -0.002f, m23 = -1f, m33 = 1f }; }
+            get { return projection ?? new Matrix4x4 { m00 = Screen.height / (orthographicSize * Screen.width), m11 = 1f / orthographicSize, m22 = -0.002f, m23 = -1f, m33 = 1f }; }
             set { projection = value; }
         }
 
@@ -79,17 +76,12 @@ namespace UnityEngine
         /// <summary>Every trigger set, in order (the host reads them: no controller consumes them).</summary>
         public readonly List<string> triggers = new List<string>();
         private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         private string state = "";
         public float speed = 1f;
 
         public void SetTrigger(string name) { triggers.Add(name); }
-        public void ResetTrigger(string name) { triggers.Remove(name); }
-        public bool HasTrigger(string name) { return triggers.Contains(name); }
         public void SetBool(string name, bool value) { bools[name] = value; }
         public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
-        public void SetFloat(string name, float value) { floats[name] = value; }
-        public float GetFloat(string name) { return floats.TryGetValue(name, out float v) ? v : 0f; }
         public void Play(string stateName) { state = stateName; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = state }; }
     }
@@ -98,14 +90,12 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public Material material;
-        public int sortingOrder;
     }
 
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
 
         public Bounds bounds
         {
@@ -118,47 +108,26 @@ namespace UnityEngine
         }
     }
 
-    public class Collider2D : Behaviour
-    {
-        public bool isTrigger;
-    }
+    public class Collider2D : Behaviour { }
 
-    public class BoxCollider2D : Collider2D
-    {
-        public Vector2 size = Vector2.one;
-        public Vector2 offset;
-    }
-
-    public class CircleCollider2D : Collider2D
-    {
-        public float radius = 0.5f;
-    }
-
-    public class PolygonCollider2D : Collider2D { }
+    public class BoxCollider2D : Collider2D { }
 
     public class Rigidbody2D : Component
     {
         public bool isKinematic;
         public float gravityScale = 1f;
-        public Vector2 velocity;
-        public float angularVelocity;
     }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool mute;
-        public bool loop;
         public float volume = 1f;
-        public bool playOnAwake = true;
-        public bool isPlaying { get; private set; }
 
         public void Play()
         {
-            isPlaying = true;
             if (clip != null) Host.Played.Add(clip);
         }
-        public void Stop() { isPlaying = false; }
 
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
         {
@@ -178,7 +147,6 @@ namespace UnityEngine
         public bool isStopped { get { return !playing; } }
 
         public void Play() { playing = true; time = 0f; }
-        public void Stop() { playing = false; }
         public void Clear() { }
 
         internal override void OnActivated() { if (playOnAwake && !playing) Play(); }

@@ -1,11 +1,10 @@
 // Stand-in for the Unity engine's Transform and RectTransform: a hierarchy where the world position is
 // the parent's world position plus the local one, and the world rotation adds the parents' rotations.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -57,24 +56,13 @@ namespace UnityEngine
             get { float a = eulerAngles.z * Mathf.Deg2Rad; return new Vector3(Mathf.Cos(a), Mathf.Sin(a), 0f); }
         }
 
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
-
         public Transform Find(string childName)
         {
             foreach (Transform child in children) if (child.gameObject.name == childName) return child;
             return null;
         }
 
-        public void Rotate(Vector3 euler) { localRotation = Quaternion.Euler(localRotation.euler + euler); }
-        public void Translate(Vector3 translation) { position = position + translation; }
-
-        public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
     }
 
-    public class RectTransform : Transform
-    {
-        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = value; } }
-        public Vector2 sizeDelta;
-    }
+    public class RectTransform : Transform { }
 }
