@@ -19,9 +19,7 @@ public class GameTests : GameTest
         PlayerPrefs.SetInt("AUDIO_MUSIC_STATE", GameManager.AUDIO_STATE_OFF);
         PlayerPrefs.SetString("lang", "ru");
         PlayerPrefs.SetInt("Achievements.HasBeenChanged", 1);
-        PlayerPrefs.Save();
-        PlayerPrefs.Reload();
-        s.gameManagerObject.SendMessage("Start");
+        Restart();
         Assert.Equal(LevelButton.STATE_COMPLETED, PlayerPrefs.GetInt("LEVEL001_STATE"));
         Assert.False(s.audioManager.GetSoundEnabled());
         Assert.True(s.music.mute);
@@ -32,15 +30,21 @@ public class GameTests : GameTest
         Assert.Equal(new[] { "disableLocationPermissionCheck", "initialize 7", "show 8" }, Appodeal.Requests);
 
         PlayerPrefs.DeleteAll();
-        PlayerPrefs.Save();
-        PlayerPrefs.Reload();
-        s.gameManagerObject.SendMessage("Start");
+        Restart();
         Assert.Equal(LevelButton.STATE_OPENED, PlayerPrefs.GetInt("LEVEL001_STATE"));
         Assert.True(s.audioManager.GetSoundEnabled());
         Assert.False(s.music.mute);
         Assert.Equal("Continue", GM.continueButtonText.text);
         Assert.Equal("Help", GM.helpDialogTitleText.text);
         Assert.False(GM.achivsNotificationIcon.activeSelf);
+    }
+
+    /// <summary>A new start: the saved settings are read back from the file and GameManager starts again.</summary>
+    private void Restart()
+    {
+        PlayerPrefs.Save();
+        PlayerPrefs.Reload();
+        s.gameManagerObject.SendMessage("Start");
     }
 
     [Fact]

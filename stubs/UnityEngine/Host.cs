@@ -87,7 +87,7 @@ namespace UnityEngine
             if (c is MonoBehaviour mb && mb.awoken && mb.enabled) Call(mb, "OnDisable");
         }
 
-        internal static MethodInfo FindMethod(Type type, string name, object arg)
+        internal static MethodInfo FindMethod(Type type, string name)
         {
             string key = type.FullName + "." + name;
             if (!methods.TryGetValue(key, out MethodInfo found))
@@ -103,7 +103,7 @@ namespace UnityEngine
 
         internal static void Call(Component c, string name)
         {
-            MethodInfo m = FindMethod(c.GetType(), name, null);
+            MethodInfo m = FindMethod(c.GetType(), name);
             if (m == null || m.GetParameters().Length != 0) return;
             object result = Invoke(c, m, null);
             if (result is IEnumerator routine && c is MonoBehaviour mb) mb.StartCoroutine(routine);

@@ -118,15 +118,14 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, true); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, true); }
-        internal void SendMessage(string methodName, object value, bool hasValue)
+        public void SendMessage(string methodName) { SendMessage(methodName, null); }
+        public void SendMessage(string methodName, object value)
         {
             bool received = false;
             foreach (Component c in components.ToArray())
             {
                 if (!(c is MonoBehaviour)) continue;
-                MethodInfo m = Host.FindMethod(c.GetType(), methodName, value);
+                MethodInfo m = Host.FindMethod(c.GetType(), methodName);
                 if (m == null) continue;
                 received = true;
                 Host.Invoke(c, m, m.GetParameters().Length == 1 ? new[] { value } : null);
