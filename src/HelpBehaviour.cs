@@ -54,6 +54,10 @@ public abstract class HelpBehaviour : StateBehaviour {
 
     }
 
-    void Update() { }
+    void Update() {
+        if (helpController.GetCurrentAnimatorStateInfo(0).GetHashCode() != currentStateHash) {
+            UpdateSystem();
+        }
+    }
 
 }

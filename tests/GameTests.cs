@@ -432,6 +432,9 @@ public class GameTests : GameTest
         levelHelp.clockController.industrialAnimator = levelHelp.GetComponent<Animator>();
         levelHelp = MainScene.HelpOf<Level003Help>(Load(prefab));
         Assert.Equal("PickTheScrap", levelHelp.GetState().ToString());
+        levelHelp.GetComponent<Animator>().Play("SelectTheScrap");
+        Host.Step();
+        Assert.Equal("SelectTheScrap", levelHelp.GetState().ToString());
         Tap(levelHelp.clockController.gameObject);
         Assert.True(levelHelp.GetValue("InPast"));
 
