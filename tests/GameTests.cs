@@ -196,20 +196,19 @@ public class GameTests : GameTest
         Host.Run(0.3f);
         Assert.Empty(Host.Played);
 
+        sound.isOn = true;
+        s.soundSwitcher.UpdateState();
+        music.isOn = true;
+        s.musicSwitcher.UpdateState();
+        Assert.False(s.music.mute);
         GameObject woken = MainScene.Obj("Woken", GM.pauseDialog, typeof(Toggle));
         woken.SetActive(false);
         Switcher fresh = woken.AddComponent<Switcher>();
         fresh.stateOn = MainScene.Obj("On", woken);
         fresh.stateOff = MainScene.Obj("Off", woken);
         woken.SetActive(true);
-        Assert.False(woken.GetComponent<Toggle>().isOn);
+        Assert.True(woken.GetComponent<Toggle>().isOn && fresh.stateOn.activeSelf && !fresh.stateOff.activeSelf);
         Object.Destroy(woken);
-
-        sound.isOn = true;
-        s.soundSwitcher.UpdateState();
-        music.isOn = true;
-        s.musicSwitcher.UpdateState();
-        Assert.False(s.music.mute);
         s.audioManager.PlaySound(clip, 0.5f);
         Host.Run(0.3f);
         Assert.Empty(Host.Played);
@@ -377,7 +376,6 @@ public class GameTests : GameTest
 
         for (int i = 1; i < 6; i++) Pick(e[i]);
         Assert.True(help.GetValue("Picked"));
-        Host.Tap(e[6].gameObject);
         e[6].gameObject.SetActive(true);
         Pick(e[6]);
         Assert.Null(CellOf(e[6]));
@@ -565,8 +563,20 @@ public class GameTests : GameTest
     [Fact]
     public void G17_CameraKeepsTheDesignShape()
     {
-        Matrix4x4 m = s.camera.GetComponent<Camera>().projectionMatrix;
-        Assert.Equal(800f / (4f * 480f), m.m00, 4);
-        Assert.Equal(0.25f, m.m11, 4);
+        Screen.width = 1080;
+        Screen.height = 2340;
+        try
+        {
+            GameObject camera = new GameObject("Tall Camera", typeof(Camera), typeof(StretchCamera));
+            Matrix4x4 m = camera.GetComponent<Camera>().projectionMatrix;
+            Object.Destroy(camera);
+            Assert.Equal(800f / (4f * 480f), m.m00, 4);
+            Assert.Equal(0.25f, m.m11, 4);
+        }
+        finally
+        {
+            Screen.width = 480;
+            Screen.height = 800;
+        }
     }
 }

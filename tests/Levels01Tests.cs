@@ -175,7 +175,9 @@ public class Levels01Tests : GameTest
         Assert.False(Host.Reachable(doorLock.gameObject));
         Host.Run(1.1f);
         Assert.Equal(6f, Find(level, "View").transform.localPosition.y, 3);
-        Assert.False(help.GetValue("Inside"));
+        Tap(help.underwaterHoleController.gameObject);
+        Host.Run(1.1f);
+        Assert.True(help.GetValue("Inside"));
 
         Host.Drag(doorLock.gameObject, new Vector2(-600, 400), new Vector2(600, 400));
         Assert.False(Triggered(doorLock, "Open"));

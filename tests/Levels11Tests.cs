@@ -75,6 +75,7 @@ public class Levels11Tests : GameTest
         UseOn(broken.requiredEntity, broken.gameObject);
         Assert.True(Triggered(broken.mopAnimator, "Clean") && Triggered(broken, "Clean"));
         Tap(door.gameObject);
+        Assert.False(Triggered(door.keyAnimator, "Unlock"));
         Pick(door.requiredEntity);
         UseOn(door.requiredEntity, door.gameObject);
         Assert.True(Triggered(door.keyAnimator, "Unlock") && !Has(door.requiredEntity));

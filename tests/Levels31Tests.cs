@@ -293,6 +293,7 @@ public class Levels31Tests : GameTest
         second = In(level, second);
 
         Tap(bowl.leftChain);
+        Assert.False(Triggered(bowl, "ShotLeft"));
         Pick(first);
         UseOn(first, bowl.leftChain);
         Assert.True(Triggered(bowl, "ShotLeft") && !Has(first) && Has(second));
@@ -341,7 +342,7 @@ public class Levels31Tests : GameTest
         key = In(level, key);
 
         Host.DragBy(Find(level, "Bush"), new Vector2(3f, 0f));
-        Assert.True(Find(level, "Bush").transform.position.x < 1f);
+        Assert.Equal(0.9f, Find(level, "Bush").transform.position.x, 3);
         Tap(Find(level, "Screw01"));
         Assert.False(Triggered(Find(level, "Screw01").transform, "Remove"));
         Pick(key);

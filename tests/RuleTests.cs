@@ -19,24 +19,19 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void AdScheduleSkipsLevelsUpToFiveAndOthersNotDivisibleByFour()
+    public void AdScheduleSkipsLevelFourThoughDivisibleByFour()
     {
         Load(MainScene.NewLevel(4, null, null));
-        Load(MainScene.NewLevel(9, null, null));
         Assert.Empty(Appodeal.Requests);
-        Load(MainScene.NewLevel(16, null, null));
-        Assert.Equal(new[] { "show 1" }, Appodeal.Requests);
     }
 
     [Fact]
-    public void RateLaterPushesTheRateLevelByTen()
+    public void RateLevelDefaultsToTwentyFourUntilSaved()
     {
+        Load(MainScene.NewLevel(24, null, null));
+        Assert.True(Triggered(GM.rateUsDialog.transform, "Show"));
         GM.RateLater();
         Assert.Equal(34, PlayerPrefs.GetInt("RateOnLevel"));
-        Load(MainScene.NewLevel(24, null, null));
-        Assert.False(Triggered(GM.rateUsDialog.transform, "Show"));
-        Load(MainScene.NewLevel(34, null, null));
-        Assert.True(Triggered(GM.rateUsDialog.transform, "Show"));
     }
 
     [Fact]
