@@ -61,7 +61,7 @@ namespace UnityEngine
                 {
                     bool engine = t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
                     bool serialized = engine || f.IsPublic || f.IsDefined(typeof(SerializeField));
-                    if (serialized && !f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType) && !f.IsInitOnly)
+                    if (serialized && !typeof(Delegate).IsAssignableFrom(f.FieldType) && !f.IsInitOnly)
                         yield return f;
                 }
         }

@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         /// <summary>Size in world units (pixels / 100).</summary>
         public Vector2 size = Vector2.one;
-        public Sprite() { name = "blank"; }
         public Sprite(string name, float width = 1f, float height = 1f) { this.name = name; size = new Vector2(width, height); }
     }
 
@@ -89,7 +88,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material material;
     }
 
     public class SpriteRenderer : Renderer

@@ -24,7 +24,6 @@ namespace UnityEngine
         public static int QuitCalls;
         /// <summary>Exceptions thrown by callbacks that the engine runs; the engine logs them and goes on.</summary>
         public static readonly List<Exception> Errors = new List<Exception>();
-        public static readonly List<string> Log = new List<string>();
         public static bool Echo = true;
 
         /// <summary>Makes a hierarchy root that is held as an asset: outside the scene, never woken.</summary>
@@ -133,7 +132,7 @@ namespace UnityEngine
         public static void Step(float deltaTime = 1f / 30f)
         {
             Time.deltaTime = deltaTime;
-            Time.time += deltaTime * Time.timeScale;
+            Time.time += deltaTime;
             Time.realtimeSinceStartup += deltaTime;
             Input.BeginFrame();
             bool again = true;
@@ -250,7 +249,7 @@ namespace UnityEngine
         private static void Pointer<T>(GameObject target, Vector2 screen, Vector2 delta, Action<T, PointerEventData> send, bool check = true)
         {
             if (check && !Reachable(target)) return;
-            PointerEventData data = new PointerEventData { position = screen, delta = delta, pressPosition = screen };
+            PointerEventData data = new PointerEventData { position = screen, delta = delta };
             for (Transform t = target.transform; t != null; t = t.parent)
             {
                 List<T> handlers = t.gameObject.components.OfType<T>()

@@ -13,7 +13,6 @@ namespace UnityEngine
         public static float deltaTime;
         public static float time;
         public static float realtimeSinceStartup;
-        public static float timeScale = 1f;
     }
 
     public static class Input
@@ -116,7 +115,6 @@ namespace UnityEngine
     {
         private static void Write(string line)
         {
-            Host.Log.Add(line);
             if (Host.Echo) Console.WriteLine(line);
         }
         public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
