@@ -113,7 +113,7 @@ public class Levels01Tests : GameTest
         Host.Run(1f);
         Host.Up(box.gameObject);
         Assert.True(box.handler.transform.position.y < top - 0.1f);
-        Assert.Single(box.numbers.Where(n => n.IsActive()));
+        Assert.Single(box.numbers, n => n.IsActive());
         Host.Run(1.2f);
         Assert.True(box.handler.transform.position.y >= top);
         Assert.False(Opened(level));

@@ -337,7 +337,7 @@ public class Levels11Tests : GameTest
 
         Tap(left);
         Frames(9);
-        Assert.True(Host.Played.Any(c => c.name == "Hit"));
+        Assert.Contains(Host.Played, c => c.name == "Hit");
         Tap(left);
         float stopped = roller.localPosition.y;
         Frames(2);
