@@ -17,9 +17,9 @@ public class Level017Arrow : MonoBehaviour, IPointerClickHandler
 	void Start ()
 	{
 		audioManager = GameObject.Find ("GameManager").GetComponent<AudioManager> ();
-		// Reads the quaternion's z component, not degrees; validRotation must match the values
-		// this counter reaches.
-		zRotation = gameObject.transform.localRotation.z;
+		// Counts in degrees from the start angle; validRotation must match the values this counter
+		// reaches.
+		zRotation = gameObject.transform.localEulerAngles.z;
 		collider = gameObject.GetComponent<Collider2D> ();
 		onRotationComplete = new System.Action (OnRotationComplete);
 	}

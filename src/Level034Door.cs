@@ -60,9 +60,7 @@ public class Level034Door : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
         }
         else
         {
-            // The return tween sets the local x to a world-space x. These match only when the
-            // parent sits at the origin.
-            LeanTween.moveLocalX(gameObject, initialPosition.x, 0.1f).setOnComplete(onReturnedOnPlace);
+            LeanTween.moveX(gameObject, initialPosition.x, 0.1f).setOnComplete(onReturnedOnPlace);
         }
     }
 }

@@ -53,11 +53,14 @@ public class Level049Cog : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
             else
             {
                 Level049Cog oldCog = newShaft.GetCog();
-                // Swap case: the other cog moves to this cog's previous shaft. That assumes this
-                // cog came from a shaft; currentShaft is null for a cog's first placement.
-                currentShaft.SetCog(oldCog);
+                // Swap case: the other cog moves to this cog's previous shaft, or, on this cog's
+                // first placement, to where the drag started.
+                if (currentShaft != null)
+                {
+                    currentShaft.SetCog(oldCog);
+                }
                 oldCog.currentShaft = currentShaft;
-                oldCog.gameObject.transform.position = currentShaft.gameObject.transform.position;
+                oldCog.gameObject.transform.position = currentShaft != null ? currentShaft.gameObject.transform.position : initialPosition;
                 currentShaft = newShaft;
             }
             gameObject.transform.position = currentShaft.gameObject.transform.position;

@@ -1,4 +1,4 @@
-// Stand-in for the LeanTween tweening library, written from the game's calls: alpha, move, moveLocal(X/Y),
+// Stand-in for the LeanTween tweening library, written from the game's calls: alpha, move(X), moveLocal(X/Y),
 // scale(X), rotate(Z) with setEase, setDelay and setOnComplete. Tweens run on the engine stand-in's frame
 // loop (Host.Step), start from the value the target has when their delay ends, and end exactly on the
 // target; a zero-length tween completes on the next frame.
@@ -70,6 +70,12 @@ public static class LeanTween
     public static LTDescr moveLocal(GameObject gameObject, Vector3 to, float time)
     {
         return AddVector(gameObject, to, time, () => gameObject.transform.localPosition, v => gameObject.transform.localPosition = v);
+    }
+
+    public static LTDescr moveX(GameObject gameObject, float to, float time)
+    {
+        Transform t = gameObject.transform;
+        return Add(gameObject, to, time, () => t.position.x, x => t.position = new Vector3(x, t.position.y, t.position.z));
     }
 
     public static LTDescr moveLocalX(GameObject gameObject, float to, float time)

@@ -227,7 +227,8 @@ public class Levels11Tests : GameTest
         Level017Controller controller = p.gameObject.AddComponent<Level017Controller>();
         controller.arrows = new[] { Add<Level017Arrow>(p, "Arrow1"), Add<Level017Arrow>(p, "Arrow2") };
         controller.arrows[0].validRotation = -30f;
-        controller.arrows[1].validRotation = -60f;
+        controller.arrows[1].validRotation = -30f;
+        controller.arrows[1].transform.localRotation = Quaternion.Euler(0f, 0f, 30f);
         foreach (Level017Arrow arrow in controller.arrows) arrow.controller = controller;
         LevelController level = Load(p);
         GameObject first = Find(level, "Arrow1"), second = Find(level, "Arrow2");
@@ -238,6 +239,7 @@ public class Levels11Tests : GameTest
         Assert.Equal(330f, first.transform.eulerAngles.z, 2);
         Tap(second);
         Host.Run(0.4f);
+        Assert.Equal(0f, second.transform.eulerAngles.z, 2);
         Assert.False(Opened(level));
         Tap(second);
         Host.Run(0.4f);

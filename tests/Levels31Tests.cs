@@ -129,9 +129,10 @@ public class Levels31Tests : GameTest
     public void L34_DoorsAndTheElevatorChain()
     {
         LevelController p = Level(34);
-        Level034Door door = Add<Level034Door>(p, "Door");
-        door.leftBounce = -2f;
-        door.rightBounce = 2f;
+        Level034Door door = Add<Level034Door>(Add(p, "Doors").transform, "Door");
+        door.transform.parent.localPosition = new Vector3(1f, 0f, 0f);
+        door.leftBounce = -1f;
+        door.rightBounce = 3f;
         Level034Chain chain = Add<Level034Chain>(p, "Chain");
         chain.elevatorContainerTransform = Add(p, "Elevator").transform;
         chain.bottomBounce = -1f;
@@ -143,11 +144,11 @@ public class Levels31Tests : GameTest
 
         Host.DragBy(door.gameObject, new Vector2(0.5f, 0f));
         Host.Run(0.2f);
-        Assert.Equal(0f, door.transform.position.x, 3);
+        Assert.Equal(1f, door.transform.position.x, 3);
         Assert.True(door.GetComponent<Collider2D>().enabled);
         Host.DragBy(door.gameObject, new Vector2(1f, 0f));
         Host.Run(0.2f);
-        Assert.Equal(1f, door.transform.position.x, 3);
+        Assert.Equal(2f, door.transform.position.x, 3);
         Assert.False(door.GetComponent<Collider2D>().enabled);
 
         Host.DragBy(chain.gameObject, new Vector2(0f, -1f));

@@ -336,7 +336,12 @@ public class Levels41Tests : GameTest
         Host.DragBy(cogA, new Vector2(1.5f, 0f));
         Assert.Equal(new Vector3(0f, -1f, 0f), cogA.transform.localPosition);
         Host.DragBy(cogA, new Vector2(0f, 2.1f));
-        Host.DragBy(cogB, new Vector2(0f, 2f));
+        Vector3 startB = cogB.transform.position;
+        Host.DragBy(cogB, new Vector2(-1f, 2f));
+        Assert.Same(cogB.GetComponent<Level049Cog>(), field.shafts[0].GetCog());
+        Assert.Equal(startB, cogA.transform.position);
+        Host.DragBy(cogB, new Vector2(1f, 0f));
+        Host.DragBy(cogA, new Vector2(-1f, 2f));
         Assert.Same(cogA.GetComponent<Level049Cog>(), field.shafts[0].GetCog());
         Host.DragBy(cogB, new Vector2(-1f, 0f));
         Assert.Equal(field.shafts[1].transform.position, cogA.transform.position);
