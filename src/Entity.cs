@@ -160,7 +160,7 @@ public class Entity : MonoBehaviour, IPointerClickHandler {
             float scale = 1.0f; // 100x109 px — cell size
 
             if (width > 100 || height > 109) {
-                if (width > height) {
+                if (width / 100 > height / 109) {
                     scale = 1 / (width / 100);
                 } else {
                     scale = 1 / (height / 109);

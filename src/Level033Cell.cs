@@ -74,13 +74,15 @@ public class Level033Cell : MonoBehaviour, IPointerClickHandler
     private void OnFlipped()
     {
         // Only a card that ends face-up is reported, so flipping a mismatch back does not start a
-        // new pair.
+        // new pair. A reported card is unlocked by OpenCell; a flipped-back one unlocks here.
         if (faceSide)
         {
             controller.OpenCell(this);
         }
-
-        controller.Unlock();
+        else
+        {
+            controller.Unlock();
+        }
     }
 
     #region interface IPointerClickHandler

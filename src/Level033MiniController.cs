@@ -57,7 +57,12 @@ public class Level033MiniController : MonoBehaviour
 
     public void CheckCombination()
     {
-        // The board is solved only when every cell is fixed. An empty array counts as solved.
+        // The board is solved only when every cell is fixed. An empty array counts as solved. Both
+        // cards of the last pair report; the first locks the board, so the second stops here.
+        if (gameLocked)
+        {
+            return;
+        }
         foreach(Level033Cell cell in cells)
         {
             if(!cell.IsFixed())
@@ -66,18 +71,20 @@ public class Level033MiniController : MonoBehaviour
             }
         }
 
+        Lock();
         AudioManager.Instance.PlaySound(openSound);
         Hide();
     }
 
     public void OpenCell(Level033Cell cell)
     {
-        // Locks the board. Unlock comes from the caller's OnFlipped, or from Fix, or after the
-        // flip-backs finish.
+        // Locks the board. Unlock comes here for a pair's first card, from Fix for a match, or
+        // after the flip-backs finish.
         Lock();
         if (openedCell == null)
         {
             openedCell = cell;
+            Unlock();
         }
         else
         {

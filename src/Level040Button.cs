@@ -46,13 +46,13 @@ public class Level040Button : MonoBehaviour, IPointerClickHandler
 
         if (activated)
         {
-            // Each flipped button asks for a check when its fade ends, so one click can lead to
-            // several CheckPuzzle calls.
-            LeanTween.alpha(light, 1f, 0.5f).setOnComplete(() => { controller.CheckPuzzle(); });
+            // Only the clicked button asks for a check when its fade ends, so one click leads to
+            // one CheckPuzzle call.
+            LeanTween.alpha(light, 1f, 0.5f).setOnComplete(() => { if (callInside) controller.CheckPuzzle(); });
         }
         else
         {
-            LeanTween.alpha(light, 0f, 0.5f).setOnComplete(() => { controller.CheckPuzzle(); });
+            LeanTween.alpha(light, 0f, 0.5f).setOnComplete(() => { if (callInside) controller.CheckPuzzle(); });
         }
         
         if (callInside)

@@ -161,7 +161,9 @@ public class Level045Field : MonoBehaviour
 
         if (valid)
         {
-            // The field shrinks away before the room opens.
+            // The field shrinks away before the room opens. With no current cell left, a click during
+            // the shrink does not judge the field again.
+            currentCell = null;
             LeanTween.scale(gameObject, new Vector3(0f, 0f, 0f), 0.5f).setDelay(0.3f).setEase(LeanTweenType.easeInExpo).setOnComplete(onMiniGameClosed);
             
             AudioManager.Instance.PlaySound(successSound);

@@ -28,6 +28,7 @@ public class Level049CogOnFloor : MonoBehaviour, IPointerClickHandler
         if (box.IsOpened())
         {
             AudioManager.Instance.PlaySound(pushSound);
+            gameObject.GetComponent<Collider2D>().enabled = false;
             Vector3 position = new Vector3(box.gameObject.transform.position.x, box.gameObject.transform.position.y, -1);
             LeanTween.move(gameObject, position, 1f).setEase(LeanTweenType.easeOutExpo);
             // The shrink starts halfway through the move. When it completes, the cog is hidden and
