@@ -32,9 +32,8 @@ public class Level039Lock : MonoBehaviour
 
         if (screwsLeft == 0)
         {
-            // The target y is taken from world position but applied as a local y. The lock counts
-            // as removed only when this fall finishes.
-            LeanTween.moveLocalY(gameObject, gameObject.transform.position.y - 2, 1f).setEase(LeanTweenType.easeInExpo).setOnComplete(onLockRemoved);
+            // The lock counts as removed only when this fall finishes.
+            LeanTween.moveLocalY(gameObject, gameObject.transform.localPosition.y - 2, 1f).setEase(LeanTweenType.easeInExpo).setOnComplete(onLockRemoved);
             LeanTween.alpha(gameObject, 0f, 1f).setEase(LeanTweenType.easeInExpo);
                 
             AudioManager.Instance.PlaySound(shatterSound);

@@ -60,7 +60,7 @@ public class Level047Valve : MonoBehaviour, IBeginDragHandler, IDragHandler, IPo
         {
             enabled = false;
             coverCollider.enabled = true;
-            LeanTween.moveLocalY(water, water.transform.position.y - 3f, 2f).setEase(LeanTweenType.easeInOutExpo);
+            LeanTween.moveLocalY(water, water.transform.localPosition.y - 3f, 2f).setEase(LeanTweenType.easeInOutExpo);
             AudioManager.Instance.PlaySound(waterSound);
         }
     }

@@ -360,6 +360,7 @@ public class Levels31Tests : GameTest
         Host.Run(0.9f);
         Assert.False(Opened(level));
         Host.Run(0.2f);
+        Assert.Equal(-2f, Find(level, "Lock0").transform.localPosition.y, 3);
         Assert.Single(level.roomAnimator.triggers, "OpenDoors");
     }
 

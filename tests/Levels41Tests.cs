@@ -225,7 +225,7 @@ public class Levels41Tests : GameTest
         Host.Drag(valve.gameObject, Enumerable.Range(0, 153).Select(k => center + new Vector2(Mathf.Cos(k * 5f * Mathf.Deg2Rad), Mathf.Sin(k * 5f * Mathf.Deg2Rad)) * 100f).ToArray());
         Assert.True(!valve.enabled && Find<Collider2D>(level, "Cover").enabled);
         Host.Run(2.1f);
-        Assert.Equal(-2f, valve.water.transform.localPosition.y, 3);
+        Assert.Equal(-3f, valve.water.transform.localPosition.y, 3);
         Host.DragBy(Find(level, "Cover"), new Vector2(1.6f, 0f));
         Assert.True(stand.pumpBodyEntity.GetComponent<Collider2D>().enabled && stand.keyEntity.GetComponent<Collider2D>().enabled);
         foreach (Entity part in new[] { stand.pumpBodyEntity, stand.pumpLeverEntity, stand.keyEntity }) Pick(part);
