@@ -398,14 +398,14 @@ public class GameManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Picks the highest of ids 0–99 whose saved state is above 0. If that prefab cannot be loaded,
-    /// the last-level dialog is shown instead.
+    /// Picks the highest of ids 0–99 whose saved state is above closed. If that prefab cannot be
+    /// loaded, the last-level dialog is shown instead.
     /// </summary>
     public void ContinueGame() {
         AudioManager.Instance.PlayTapSound();
         int currentLevelID = 0;
         for (int i = 0; i < 100; i++) {
-            if (PlayerPrefs.GetInt(String.Format("LEVEL{0:D3}_STATE", i)) > 0) {
+            if (PlayerPrefs.GetInt(String.Format("LEVEL{0:D3}_STATE", i)) > LevelButton.STATE_CLOSED) {
                 currentLevelID = i;
             }
         }
