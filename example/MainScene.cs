@@ -13,6 +13,8 @@ public class MainScene
 {
     public const int LevelLayer = 8;
     public const int UiLayer = 5;
+    /// <summary>The layers whose objects get pointer events: Default (0), the UI's and the level's.</summary>
+    public const int PointerLayers = 1 << 0 | 1 << UiLayer | 1 << LevelLayer;
 
     public GameObject root, camera, gameManagerObject, keyboard, overlay;
     public GameManager gameManager;
@@ -66,7 +68,7 @@ public class MainScene
         s.camera = Obj("Main Camera", s.root, typeof(Camera), typeof(Physics2DRaycaster), typeof(StretchCamera));
         s.camera.tag = "MainCamera";
         s.camera.transform.position = new Vector3(0, 0, -10);
-        s.camera.GetComponent<Physics2DRaycaster>().eventMask = 0b100100001;
+        s.camera.GetComponent<Physics2DRaycaster>().eventMask = PointerLayers;
 
         GameObject canvas = Obj("Canvas", s.root, typeof(RectTransform));
         canvas.layer = UiLayer;

@@ -32,7 +32,7 @@ public static class Play
         DG.Tweening.DOTween.Clear(true);
         PlayerPrefs.DeleteAll();
         PlayerPrefs.SetInt("LEVEL001_STATE", LevelButton.STATE_OPENED);
-        s.camera.GetComponent<UnityEngine.EventSystems.Physics2DRaycaster>().eventMask = 0b100100001;
+        s.camera.GetComponent<UnityEngine.EventSystems.Physics2DRaycaster>().eventMask = MainScene.PointerLayers;
         s.audioManager.SetSoundEnabled(true);
         if (SmartLocalization.LanguageManager.Instance.LoadedLanguage != "en-US") SmartLocalization.LanguageManager.Instance.ChangeLanguage("en-US");
         foreach (Animator a in new[] { GM.pauseDialog, GM.helpDialog, GM.lastLevelDialog, GM.rateUsDialog, s.keyboard }
