@@ -21,8 +21,8 @@ public class GameTests : GameTest
         PlayerPrefs.SetInt("Achievements.HasBeenChanged", 1);
         Restart();
         Assert.Equal(LevelButton.STATE_COMPLETED, PlayerPrefs.GetInt("LEVEL001_STATE"));
-        Assert.False(s.audioManager.GetSoundEnabled());
-        Assert.True(s.music.mute);
+        Assert.False(scene.audioManager.GetSoundEnabled());
+        Assert.True(scene.music.mute);
         Assert.Equal("Продолжить", GM.continueButtonText.text);
         Assert.Equal("Пауза", GM.pauseDialogTitleText.text);
         Assert.Equal("Подсказка", GM.helpDialogTitleText.text);
@@ -32,8 +32,8 @@ public class GameTests : GameTest
         PlayerPrefs.DeleteAll();
         Restart();
         Assert.Equal(LevelButton.STATE_OPENED, PlayerPrefs.GetInt("LEVEL001_STATE"));
-        Assert.True(s.audioManager.GetSoundEnabled());
-        Assert.False(s.music.mute);
+        Assert.True(scene.audioManager.GetSoundEnabled());
+        Assert.False(scene.music.mute);
         Assert.Equal("Continue", GM.continueButtonText.text);
         Assert.Equal("Help", GM.helpDialogTitleText.text);
         Assert.False(GM.achivsNotificationIcon.activeSelf);
@@ -44,7 +44,7 @@ public class GameTests : GameTest
     {
         PlayerPrefs.Save();
         PlayerPrefs.Reload();
-        s.gameManagerObject.SendMessage("Start");
+        scene.gameManagerObject.SendMessage("Start");
     }
 
     [Fact]
@@ -58,20 +58,20 @@ public class GameTests : GameTest
         LevelController level = GM.GetCurrentLevel();
         Assert.Equal(2, level.id);
         Assert.Equal(GM.sceneHolder.transform, level.transform.parent);
-        Assert.Equal("Level 002", s.inventory.levelName.text);
-        Assert.Equal(GM.musicGame, s.music.clip);
+        Assert.Equal("Level 002", scene.inventory.levelName.text);
+        Assert.Equal(GM.musicGame, scene.music.clip);
         Assert.True(Played(GM.musicGame));
         Assert.False(GM.menu.activeSelf);
         Assert.True(GM.inventory.activeSelf);
         Host.Run(0.6f);
-        Assert.Equal(0f, s.overlay.GetComponent<Image>().color.a);
+        Assert.Equal(0f, scene.overlay.GetComponent<Image>().color.a);
 
         Entity key = Find<Entity>(level, "Key");
         Pick(key);
         GM.ContinueGame();
         Host.Run(1.1f);
         Assert.True(level == null);
-        Assert.True(s.inventory.cells.All(c => c.isEmpty()));
+        Assert.True(scene.inventory.cells.All(c => c.isEmpty()));
 
         PlayerPrefs.SetInt("LEVEL007_STATE", LevelButton.STATE_OPENED);
         GM.ContinueGame();
@@ -83,10 +83,10 @@ public class GameTests : GameTest
     {
         PlayerPrefs.SetInt("LEVEL001_STATE", LevelButton.STATE_COMPLETED);
         PlayerPrefs.SetInt("LEVEL002_STATE", LevelButton.STATE_OPENED);
-        s.menuController.ShowLevelsSubmenu();
+        scene.menuController.ShowLevelsSubmenu();
         Host.Run(0.6f);
         GM.UpdateLevelButtons();
-        LevelButton done = s.levelButtons[0], open = s.levelButtons[1], closed = s.levelButtons[2];
+        LevelButton done = scene.levelButtons[0], open = scene.levelButtons[1], closed = scene.levelButtons[2];
         Assert.True(done.label.gameObject.activeSelf && !done.smallLock.activeSelf && !done.bigLock.activeSelf);
         Assert.Equal("002", open.label.text);
         Assert.True(open.smallLock.activeSelf && !open.bigLock.activeSelf);
@@ -97,13 +97,13 @@ public class GameTests : GameTest
         open.OnClick();
         Host.Run(1.1f);
         Assert.Equal(2, GM.GetCurrentLevel().id);
-        s.menuController.ShowMainSubmenu();
+        scene.menuController.ShowMainSubmenu();
     }
 
     [Fact]
     public void G4_DoorsOpenedCompletesTheLevelAndTheElevatorMovesOn()
     {
-        LevelController level = Load(s.level1Prefab);
+        LevelController level = Load(scene.level1Prefab);
         GameObject elevator = Find(level, "Elevator");
         Tap(elevator);
         Host.Run(1.1f);
@@ -144,8 +144,8 @@ public class GameTests : GameTest
     [Fact]
     public void G6_PauseDialogRestartsSkipsAndReturnsToTheMenu()
     {
-        LevelController level = Load(s.level1Prefab);
-        Image overlay = s.overlay.GetComponent<Image>();
+        LevelController level = Load(scene.level1Prefab);
+        Image overlay = scene.overlay.GetComponent<Image>();
         GM.ShowPauseDialog();
         Host.Run(0.3f);
         Assert.Equal(0.7f, overlay.color.a, 3);
@@ -172,8 +172,8 @@ public class GameTests : GameTest
         GM.ShowMainMenu();
         Host.Run(0.6f);
         Assert.Null(GM.GetCurrentLevel());
-        Assert.Equal(GM.musicMenu, s.music.clip);
-        Assert.True(s.inventory.cells.All(c => c.isEmpty()));
+        Assert.Equal(GM.musicMenu, scene.music.clip);
+        Assert.True(scene.inventory.cells.All(c => c.isEmpty()));
         Assert.False(GM.inventory.activeSelf);
         Assert.True(GM.menu.activeSelf);
     }
@@ -181,26 +181,26 @@ public class GameTests : GameTest
     [Fact]
     public void G7_SoundAndMusicSwitchesSaveAndApply()
     {
-        Toggle sound = s.soundSwitcher.GetComponent<Toggle>(), music = s.musicSwitcher.GetComponent<Toggle>();
+        Toggle sound = scene.soundSwitcher.GetComponent<Toggle>(), music = scene.musicSwitcher.GetComponent<Toggle>();
         sound.isOn = false;
-        s.soundSwitcher.UpdateState();
+        scene.soundSwitcher.UpdateState();
         music.isOn = false;
-        s.musicSwitcher.UpdateState();
+        scene.musicSwitcher.UpdateState();
         Assert.Equal(GameManager.AUDIO_STATE_OFF, PlayerPrefs.GetInt("AUDIO_SOUND_STATE"));
         Assert.Equal(GameManager.AUDIO_STATE_OFF, PlayerPrefs.GetInt("AUDIO_MUSIC_STATE"));
-        Assert.True(s.music.mute);
-        Assert.True(s.soundSwitcher.stateOff.activeSelf && !s.soundSwitcher.stateOn.activeSelf);
+        Assert.True(scene.music.mute);
+        Assert.True(scene.soundSwitcher.stateOff.activeSelf && !scene.soundSwitcher.stateOn.activeSelf);
         AudioClip clip = new AudioClip("Probe");
-        s.audioManager.PlaySound(clip);
-        s.audioManager.PlaySound(clip, 0.1f);
+        scene.audioManager.PlaySound(clip);
+        scene.audioManager.PlaySound(clip, 0.1f);
         Host.Run(0.3f);
         Assert.Empty(Host.Played);
 
         sound.isOn = true;
-        s.soundSwitcher.UpdateState();
+        scene.soundSwitcher.UpdateState();
         music.isOn = true;
-        s.musicSwitcher.UpdateState();
-        Assert.False(s.music.mute);
+        scene.musicSwitcher.UpdateState();
+        Assert.False(scene.music.mute);
         GameObject woken = MainScene.Obj("Woken", GM.pauseDialog, typeof(Toggle));
         woken.SetActive(false);
         Switcher fresh = woken.AddComponent<Switcher>();
@@ -209,7 +209,7 @@ public class GameTests : GameTest
         woken.SetActive(true);
         Assert.True(woken.GetComponent<Toggle>().isOn && fresh.stateOn.activeSelf && !fresh.stateOff.activeSelf);
         Object.Destroy(woken);
-        s.audioManager.PlaySound(clip, 0.5f);
+        scene.audioManager.PlaySound(clip, 0.5f);
         Host.Run(0.3f);
         Assert.Empty(Host.Played);
         Host.Run(0.3f);
@@ -225,7 +225,7 @@ public class GameTests : GameTest
         Assert.Equal("Пропустить уровень", GM.pauseDialogSkipText.text);
         Assert.Equal("Подсказка", GM.helpDialogTitleText.text);
         Assert.Equal("Уровни", GM.levelsDialogTitleText.text);
-        Assert.StartsWith("Артефакт: Наутилус", s.nautilusController.achDescription.text);
+        Assert.StartsWith("Артефакт: Наутилус", scene.nautilusController.achDescription.text);
         Assert.Same(GM.langIconEN, GM.langIconImage.sprite);
         GM.ChangeLanguage();
         Assert.Equal("en-US", PlayerPrefs.GetString("lang"));
@@ -237,13 +237,13 @@ public class GameTests : GameTest
     public void G9_RateDialogOnItsLevelAndTheOverlayClosesShownDialogs()
     {
         PlayerPrefs.SetInt("RateOnLevel", 2);
-        Load(s.level1Prefab);
+        Load(scene.level1Prefab);
         Assert.False(Triggered(GM.rateUsDialog.transform, "Show"));
-        Load(s.level2Prefab);
+        Load(scene.level2Prefab);
         Assert.True(Triggered(GM.rateUsDialog.transform, "Show"));
 
         GM.rateUsDialog.GetComponent<Animator>().Play("PauseDialogShow");
-        Tap(s.overlay);
+        Tap(scene.overlay);
         Assert.True(Triggered(GM.rateUsDialog.transform, "Hide"));
         Assert.Equal(12, PlayerPrefs.GetInt("RateOnLevel"));
         GM.rateUsDialog.GetComponent<Animator>().Play("PauseDialogHide");
@@ -255,7 +255,7 @@ public class GameTests : GameTest
         GM.OpenFB();
         Assert.Equal(3, Host.OpenedUrls.Count);
 
-        GameObject rater = MainScene.Obj("Rater", s.root, typeof(RateDialogController));
+        GameObject rater = MainScene.Obj("Rater", scene.root, typeof(RateDialogController));
         GM.rateUsDialog.GetComponent<Animator>().triggers.Clear();
         Host.Step();
         Assert.True(Triggered(GM.rateUsDialog.transform, "Show"));
@@ -265,7 +265,7 @@ public class GameTests : GameTest
     [Fact]
     public void G10_AchievementPartsCountOnceAndTheFourthShowsTheDialog()
     {
-        GameObject holder = MainScene.Obj("Parts", s.root);
+        GameObject holder = MainScene.Obj("Parts", scene.root);
         holder.SetActive(false);
         Achievement[] parts = new Achievement[4];
         for (int i = 0; i < 4; i++)
@@ -290,7 +290,7 @@ public class GameTests : GameTest
         Assert.Equal(0f, parts[1].GetComponent<SpriteRenderer>().color.a, 3);
 
         GM.achievementsManager.UpdateControllers();
-        AchievementController panel = s.nautilusController;
+        AchievementController panel = scene.nautilusController;
         Assert.Same(panel.defaultMaterial, panel.achIcon01.material);
         Assert.Same(panel.maskMaterial, panel.achIcon00.material);
         Assert.EndsWith("Part: 1 of 4", panel.achDescription.text);
@@ -316,7 +316,7 @@ public class GameTests : GameTest
     [Fact]
     public void G11_MenuPanelsFadeAndSwitchTheButtons()
     {
-        MainMenuController menu = s.menuController;
+        MainMenuController menu = scene.menuController;
         menu.ShowLevelsSubmenu();
         Assert.False(menu.buttonBack.interactable || menu.buttonAchiv.interactable);
         Host.Run(0.3f);
@@ -366,7 +366,7 @@ public class GameTests : GameTest
         Assert.True(Played((AudioClip)Resources.Load("Sounds/PickItem")));
         Assert.False(e[0].gameObject.activeSelf);
         Host.Run(1f);
-        Cell first = s.inventory.cells[0];
+        Cell first = scene.inventory.cells[0];
         Assert.Same(e[0], first.GetEntity());
         Assert.True(e[0].gameObject.activeSelf);
         Assert.Equal(new Vector3(0, 0, -3), e[0].transform.localPosition);
@@ -384,9 +384,9 @@ public class GameTests : GameTest
         Select(e[2]);
         Assert.True(help.GetValue("Selected"));
         Select(e[3]);
-        Assert.Equal(new[] { s.inventory.cells[3] }, s.inventory.cells.Where(c => c.GetToggle().isOn));
+        Assert.Equal(new[] { scene.inventory.cells[3] }, scene.inventory.cells.Where(c => c.GetToggle().isOn));
         Host.Tap(CellOf(e[3]).gameObject);
-        Assert.Null(s.inventory.FindSelectedCell());
+        Assert.Null(scene.inventory.FindSelectedCell());
         Select(e[2]);
         Host.Tap(CellOf(e[2]).gameObject);
         Assert.False(help.GetValue("Selected"));
@@ -397,13 +397,13 @@ public class GameTests : GameTest
         Select(e[0]);
         Host.Tap(CellOf(e[1]).gameObject);
         Assert.True(e[0] == null && e[1] == null);
-        Assert.Same(e[6], s.inventory.cells[0].GetEntity());
+        Assert.Same(e[6], scene.inventory.cells[0].GetEntity());
     }
 
     [Fact]
     public void G13_HintPointerTapsDragsAndHides()
     {
-        Help help = s.help;
+        Help help = scene.help;
         help.Tap(new Vector2(1f, 2f));
         Assert.Equal(new Vector3(1f, 2f, 0f), help.pointer.localPosition);
         Assert.True(Triggered(help.pointerAnimator, "Tap"));
@@ -451,28 +451,28 @@ public class GameTests : GameTest
         keys.onValidPasswordEntered = "OpenRoom";
         keys.onValidPasswordEnteredComponent = prefab;
         LevelController level = Load(prefab);
-        KeyboardController pad = s.keyboard.GetComponent<KeyboardController>();
+        KeyboardController pad = scene.keyboard.GetComponent<KeyboardController>();
         level.GetComponent<LevelKeyboardController>().ShowKeyboard();
         Assert.True(Triggered(pad, "Show"));
-        Tap(s.keyboard.transform.Find("Key4").gameObject);
+        Tap(scene.keyboard.transform.Find("Key4").gameObject);
         Assert.Equal("4", pad.passwordText.text);
-        Tap(s.keyboard.transform.Find("Keyc").gameObject);
+        Tap(scene.keyboard.transform.Find("Keyc").gameObject);
         Assert.Equal("", pad.passwordText.text);
-        Tap(s.keyboard.transform.Find("Key4").gameObject);
-        Tap(s.keyboard.transform.Find("Key1").gameObject);
+        Tap(scene.keyboard.transform.Find("Key4").gameObject);
+        Tap(scene.keyboard.transform.Find("Key1").gameObject);
         Assert.Equal("ERROR", pad.passwordText.text);
         Assert.False(Opened(level));
-        Tap(s.keyboard.transform.Find("Key4").gameObject);
-        Tap(s.keyboard.transform.Find("Key2").gameObject);
+        Tap(scene.keyboard.transform.Find("Key4").gameObject);
+        Tap(scene.keyboard.transform.Find("Key2").gameObject);
         Assert.Equal("SUCCESS", pad.passwordText.text);
         Assert.True(Opened(level));
 
         level.roomAnimator.triggers.Clear();
-        Tap(s.keyboard.transform.Find("Keyx").gameObject);
+        Tap(scene.keyboard.transform.Find("Keyx").gameObject);
         Assert.True(Triggered(pad, "Hide"));
         pad.SetValidPassword("42");
-        Tap(s.keyboard.transform.Find("Key4").gameObject);
-        Tap(s.keyboard.transform.Find("Key2").gameObject);
+        Tap(scene.keyboard.transform.Find("Key4").gameObject);
+        Tap(scene.keyboard.transform.Find("Key2").gameObject);
         Assert.False(Opened(level));
     }
 
@@ -549,7 +549,7 @@ public class GameTests : GameTest
     [Fact]
     public void G16_SpaceWritesAScreenshot()
     {
-        GameObject shooter = MainScene.Obj("Shooter", s.root, typeof(ScreenShotter));
+        GameObject shooter = MainScene.Obj("Shooter", scene.root, typeof(ScreenShotter));
         if (Directory.Exists("Screenshots")) Directory.Delete("Screenshots", true);
         Host.Step();
         Assert.False(Directory.Exists("Screenshots"));

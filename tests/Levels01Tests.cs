@@ -11,7 +11,7 @@ public class Levels01Tests : GameTest
     [Fact]
     public void L01_ButtonOpensTheDoorsOnce()
     {
-        LevelController level = Load(s.level1Prefab);
+        LevelController level = Load(scene.level1Prefab);
         Level001Button button = Find<Level001Button>(level, "Button");
         button.OpenDoors();
         Assert.True(button.light.activeSelf && Opened(level));
@@ -25,7 +25,7 @@ public class Levels01Tests : GameTest
     [Fact]
     public void L02_CarpetKeyAndLock()
     {
-        LevelController level = Load(s.level2Prefab);
+        LevelController level = Load(scene.level2Prefab);
         Level002Help help = Help<Level002Help>(level);
         GameObject carpet = help.carpet.gameObject, doorLock = help.doorLock.gameObject;
         Host.DragBy(carpet, new Vector2(5.3f, 0f));
@@ -167,7 +167,7 @@ public class Levels01Tests : GameTest
         Pick(sponge);
         Select(spray);
         Tap(CellOf(sponge).gameObject);
-        Assert.True(Has(result) && s.inventory.cells.Count(c => !c.isEmpty()) == 1);
+        Assert.True(Has(result) && scene.inventory.cells.Count(c => !c.isEmpty()) == 1);
 
         Host.DragBy(Find(level, "Cover"), new Vector2(0.9f, 0f));
         Assert.True(help.GetValue("CoverRemoved"));
@@ -311,11 +311,11 @@ public class Levels01Tests : GameTest
         Assert.True(switcher.night.activeSelf && !switcher.deepNight.activeSelf);
 
         Tap(Find(level, "Keyboard"));
-        Assert.True(Triggered(s.keyboard.transform, "Show"));
+        Assert.True(Triggered(scene.keyboard.transform, "Show"));
         Type("2581");
         Assert.False(Opened(level));
         Type("2580");
-        Assert.True(Opened(level) && Triggered(s.keyboard.transform, "Hide"));
+        Assert.True(Opened(level) && Triggered(scene.keyboard.transform, "Hide"));
     }
 
     [Fact]

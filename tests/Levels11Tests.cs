@@ -96,12 +96,12 @@ public class Levels11Tests : GameTest
         LevelController level = Load(p);
 
         Tap(Find(level, "Keypad"));
-        Assert.True(Triggered(s.keyboard.transform, "Show"));
+        Assert.True(Triggered(scene.keyboard.transform, "Show"));
         Type("730");
-        Assert.Equal("ERROR", s.keyboard.GetComponent<KeyboardController>().passwordText.text);
+        Assert.Equal("ERROR", scene.keyboard.GetComponent<KeyboardController>().passwordText.text);
         Assert.False(Opened(level));
         Type("731");
-        Assert.True(Opened(level) && Triggered(s.keyboard.transform, "Hide"));
+        Assert.True(Opened(level) && Triggered(scene.keyboard.transform, "Hide"));
     }
 
     [Fact]
@@ -125,7 +125,7 @@ public class Levels11Tests : GameTest
         UseOn(cheese.requiredEntity, cheese.gameObject);
         UseOn(parrot.requiredEntity, parrot.gameObject);
         Assert.True(Triggered(cheese, "Crop") && Triggered(parrot, "Eat"));
-        Assert.True(s.inventory.cells.All(c => c.isEmpty()));
+        Assert.True(scene.inventory.cells.All(c => c.isEmpty()));
     }
 
     [Fact]

@@ -334,7 +334,7 @@ public class Levels21Tests : GameTest
         UseOn(items[1], table.gameObject);
         UseOn(items[0], table.gameObject);
         Assert.True(Triggered(table.garbageAnimator, "Place") && Triggered(table.matchesAnimator, "Use"));
-        Assert.True(s.inventory.cells.All(c => c.isEmpty()));
+        Assert.True(scene.inventory.cells.All(c => c.isEmpty()));
         matches.SendMessage("OnUsed");
         Assert.True(matches.fire.activeSelf);
         Host.Run(2.9f);

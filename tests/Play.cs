@@ -13,8 +13,8 @@ public static class Play
 {
     private static MainScene scene;
 
-    public static MainScene S { get { return scene ?? (scene = Build()); } }
-    public static GameManager GM { get { return S.gameManager; } }
+    public static MainScene Scene { get { return scene ?? (scene = Build()); } }
+    public static GameManager GM { get { return Scene.gameManager; } }
 
     private static MainScene Build()
     {
@@ -26,7 +26,7 @@ public static class Play
     /// <summary>Back to the menu with nothing saved and no records: the start of each test.</summary>
     public static MainScene Fresh()
     {
-        MainScene s = S;
+        MainScene s = Scene;
         if (GM.GetCurrentLevel() != null) GM.ShowMainMenu();
         Host.Run(1.1f);
         DG.Tweening.DOTween.Clear(true);
@@ -68,7 +68,7 @@ public static class Play
 
     public static void Type(string code)
     {
-        foreach (char c in code) Host.Tap(S.keyboard.transform.Find("Key" + c).gameObject);
+        foreach (char c in code) Host.Tap(Scene.keyboard.transform.Find("Key" + c).gameObject);
     }
 
     public static void Frames(int count) { for (int i = 0; i < count; i++) Host.Step(); }
@@ -80,7 +80,7 @@ public static class Play
         Host.Run(1f);
     }
 
-    public static Cell CellOf(Entity item) { return S.inventory.cells.FirstOrDefault(c => !c.isEmpty() && c.GetEntity() == item); }
+    public static Cell CellOf(Entity item) { return Scene.inventory.cells.FirstOrDefault(c => !c.isEmpty() && c.GetEntity() == item); }
 
     public static void Select(Entity item)
     {
@@ -138,7 +138,7 @@ public static class Build
 /// <summary>Each test starts from the menu with nothing saved, and fails if the engine logged an exception.</summary>
 public abstract class GameTest : System.IDisposable
 {
-    protected readonly MainScene s = Play.Fresh();
+    protected readonly MainScene scene = Play.Fresh();
 
     public void Dispose() { Assert.Empty(Host.Errors); }
 }

@@ -11,7 +11,7 @@ public class RuleTests : GameTest
     public void CompleteLevelNeverLowersACompletedNextLevel()
     {
         PlayerPrefs.SetInt("LEVEL002_STATE", LevelButton.STATE_COMPLETED);
-        LevelController level = Load(s.level1Prefab);
+        LevelController level = Load(scene.level1Prefab);
         level.roomAnimator.SendMessage("SetDoorsOpened");
         Assert.Equal(LevelButton.STATE_COMPLETED, PlayerPrefs.GetInt("LEVEL002_STATE"));
         GM.OpenLevel();
@@ -42,20 +42,20 @@ public class RuleTests : GameTest
         pause.Play("PauseDialogAppear");
         help.Play("PauseDialogShow");
         last.Play("PauseDialogShow");
-        Tap(s.overlay);
+        Tap(scene.overlay);
         Assert.True(Triggered(help, "Hide"));
         Assert.False(Triggered(last, "Hide") || Triggered(pause, "Hide"));
         help.Play("PauseDialogHide");
         pause.Play("PauseDialogShow");
-        Tap(s.overlay);
+        Tap(scene.overlay);
         Assert.True(Triggered(pause, "Hide"));
         Assert.False(Triggered(last, "Hide"));
         pause.Play("PauseDialogHide");
         GM.miniAchivementDialogAnimator.Play("PauseDialogShow");
-        Tap(s.overlay);
+        Tap(scene.overlay);
         Assert.True(Triggered(GM.miniAchivementDialogAnimator, "Hide"));
         GM.miniAchivementDialogAnimator.Play("");
-        Tap(s.overlay);
+        Tap(scene.overlay);
         Assert.True(Triggered(last, "Hide"));
         last.Play("");
     }
