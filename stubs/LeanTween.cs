@@ -115,16 +115,7 @@ public static class LeanTween
 
     private static IEnumerable<SpriteRenderer> Renderers(GameObject root)
     {
-        return new[] { root }.Concat(Descendants(root)).Select(g => g.GetComponent<SpriteRenderer>()).Where(r => r != null);
-    }
-
-    private static IEnumerable<GameObject> Descendants(GameObject root)
-    {
-        foreach (Transform child in root.transform.children)
-        {
-            yield return child.gameObject;
-            foreach (GameObject g in Descendants(child.gameObject)) yield return g;
-        }
+        return Host.Walk(root).Select(g => g.GetComponent<SpriteRenderer>()).Where(r => r != null);
     }
 
     /// <summary>Advances every tween by one frame; called by the engine stand-in's frame loop.</summary>
